@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace AutoUpdate
+{
+    public partial class App : Application
+    {
+    }
+}

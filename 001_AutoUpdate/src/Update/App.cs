@@ -1,0 +1,9 @@
+using System.Windows;
+
+namespace Update
+{
+    public class App : Application
+    {
+    }
+
+}
