@@ -1,0 +1,205 @@
+// Stand-in for Xceed AvalonDock's layout model (no registry serves AvalonDock), written from
+// goldtrade's callers. Panels split their space along their orientation by DockWidth/DockHeight,
+// panes show their anchorables as tabs, and an anchorable can float in a window of its own,
+// hide (raising Hiding, which may cancel) and show again.
+using System;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using Xceed.Wpf.AvalonDock.Controls;
+
+namespace Xceed.Wpf.AvalonDock.Layout
+{
+    [ContentProperty("RootPanel")]
+    public class LayoutRoot : Border
+    {
+        public LayoutPanel RootPanel
+        {
+            get { return Child as LayoutPanel; }
+            set { Child = value; }
+        }
+    }
+
+    /// <summary>A grid that puts its children side by side (Horizontal) or one above the other.</summary>
+    public abstract class LayoutGroup : Grid
+    {
+        private GridLength dockWidth = new GridLength(1, GridUnitType.Star);
+        private GridLength dockHeight = new GridLength(1, GridUnitType.Star);
+
+        public Orientation Orientation { get; set; }
+
+        public GridLength DockWidth
+        {
+            get { return dockWidth; }
+            set { dockWidth = value; InvalidateParent(); }
+        }
+
+        public GridLength DockHeight
+        {
+            get { return dockHeight; }
+            set { dockHeight = value; InvalidateParent(); }
+        }
+
+        private void InvalidateParent()
+        {
+            UIElement parent = Parent as UIElement;
+            if (parent != null)
+            {
+                parent.InvalidateMeasure();
+            }
+        }
+
+        protected override Size MeasureOverride(Size constraint)
+        {
+            RowDefinitions.Clear();
+            ColumnDefinitions.Clear();
+            for (int i = 0; i < Children.Count; i++)
+            {
+                LayoutGroup group = Children[i] as LayoutGroup;
+                GridLength star = new GridLength(1, GridUnitType.Star);
+                if (Orientation == Orientation.Vertical)
+                {
+                    RowDefinitions.Add(new RowDefinition { Height = group == null ? star : group.DockHeight });
+                    SetRow(Children[i], i);
+                }
+                else
+                {
+                    ColumnDefinitions.Add(new ColumnDefinition { Width = group == null ? star : group.DockWidth });
+                    SetColumn(Children[i], i);
+                }
+            }
+            return base.MeasureOverride(constraint);
+        }
+    }
+
+    public class LayoutPanel : LayoutGroup
+    {
+    }
+
+    public class LayoutAnchorablePaneGroup : LayoutGroup
+    {
+    }
+
+    /// <summary>Shows its anchorables as tabs.</summary>
+    public class LayoutAnchorablePane : TabControl
+    {
+        public ItemCollection Children
+        {
+            get { return Items; }
+        }
+
+        public int SelectedContentIndex
+        {
+            get { return SelectedIndex; }
+            set { SelectedIndex = value; }
+        }
+    }
+
+    /// <summary>A tab of a pane, whose content can also float in a window of its own.</summary>
+    public class LayoutAnchorable : TabItem
+    {
+        private string title;
+        private LayoutAnchorableFloatingWindowControl floatingWindow;
+
+        public event EventHandler IsSelectedChanged;
+        public event EventHandler<CancelEventArgs> Hiding;
+
+        public LayoutAnchorable()
+        {
+            CanClose = true;
+        }
+
+        public string Title
+        {
+            get { return title; }
+            set { title = value; Header = value; }
+        }
+
+        public bool CanClose { get; set; }
+        public bool IsHidden { get; private set; }
+        public double FloatingWidth { get; set; }
+        public double FloatingHeight { get; set; }
+        public double FloatingTop { get; set; }
+        public double FloatingLeft { get; set; }
+
+        protected override void OnSelected(RoutedEventArgs e)
+        {
+            base.OnSelected(e);
+            RaiseIsSelectedChanged();
+        }
+
+        protected override void OnUnselected(RoutedEventArgs e)
+        {
+            base.OnUnselected(e);
+            RaiseIsSelectedChanged();
+        }
+
+        private void RaiseIsSelectedChanged()
+        {
+            if (IsSelectedChanged != null)
+            {
+                IsSelectedChanged(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Moves the content into a window at FloatingLeft/Top of FloatingWidth/Height.</summary>
+        public void Float()
+        {
+            if (floatingWindow == null)
+            {
+                object content = Content;
+                Content = null;
+                floatingWindow = new LayoutAnchorableFloatingWindowControl(this, content);
+                Visibility = Visibility.Collapsed;
+            }
+            floatingWindow.Title = Title;
+            floatingWindow.Left = FloatingLeft;
+            floatingWindow.Top = FloatingTop;
+            if (FloatingWidth > 0) floatingWindow.Width = FloatingWidth;
+            if (FloatingHeight > 0) floatingWindow.Height = FloatingHeight;
+            IsHidden = false;
+            floatingWindow.Show();
+            floatingWindow.Activate();
+        }
+
+        /// <summary>Hides the anchorable; with cancelable, a Hiding handler may keep it.</summary>
+        public void Hide(bool cancelable)
+        {
+            if (cancelable && Hiding != null)
+            {
+                CancelEventArgs e = new CancelEventArgs();
+                Hiding(this, e);
+                if (e.Cancel)
+                {
+                    return;
+                }
+            }
+            IsHidden = true;
+            if (floatingWindow != null)
+            {
+                floatingWindow.Hide();
+            }
+            else
+            {
+                Visibility = Visibility.Collapsed;
+            }
+        }
+
+        /// <summary>Shows a hidden anchorable again where it was: floating or as a selected tab.</summary>
+        public void Show()
+        {
+            IsHidden = false;
+            if (floatingWindow != null)
+            {
+                floatingWindow.Show();
+                floatingWindow.Activate();
+            }
+            else
+            {
+                Visibility = Visibility.Visible;
+                IsSelected = true;
+            }
+        }
+    }
+}
