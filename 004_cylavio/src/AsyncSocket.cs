@@ -1,4 +1,3 @@
-using cylavio.Windows;
 using System;
 using System.Net.Sockets;
 using log4net;
@@ -17,7 +16,6 @@ using System.Windows.Threading;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Imaging;
 using Newtonsoft.Json.Linq;
-using cylavio.Control;
 using System.Diagnostics;
 
 namespace cylavio

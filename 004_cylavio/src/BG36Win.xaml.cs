@@ -5,11 +5,9 @@ using System.Windows.Controls;
 using System.Data;
 using System.Xml.Linq;
 using System.Windows.Input;
-using System.Ast.Net.TCPClient;
 using System.Net.NetworkInformation;
 using System.Windows.Threading;
 using System.Windows.Media;
-using System.Ast.Net.helper;
 
 namespace cylavio
 {

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using Manager.Dictionary;
-using Manager.Page;
 using Manager.Common;
 
 namespace cylavio

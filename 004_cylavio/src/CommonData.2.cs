@@ -451,6 +451,7 @@ namespace cylavio
                         CommonData.contractType.Add(data[i], i);
                     }
                 }
+                CommonData.mainConcodArray = CommonData.contractType.Keys.ToArray();
             }
             catch (Exception ex)
             {

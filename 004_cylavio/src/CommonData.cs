@@ -20,7 +20,7 @@ namespace cylavio
         /// </summary>
         public static LayoutAnchorablePane ldp;
         public static LayoutAnchorable anchorable;
-        public static ILog logInstance;
+        public static ILog logInstance = LogManager.GetLogger("ClientLog");
         public static subWin win;
         public static string[] mainConcodArray;
         public static ConnectInfo connectInfo;

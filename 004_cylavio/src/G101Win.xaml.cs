@@ -1,6 +1,7 @@
 namespace cylavio
 {
     using System;
+    using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Data;
-using cylavio.TOOL;
 namespace cylavio
 {
     /// <summary>
