@@ -1239,7 +1239,7 @@ namespace cylavio
                 if (type == "BG30" || type == "BG36" || type == "BG40")
                 {
                     string strX40 = DataParse.getField("X40", message);
-                    string strX39 = DataParse.getField("X40", message);
+                    string strX39 = DataParse.getField("X39", message);
                     
                     // The order window that refreshes depends on layout: "c" uses G333, "s" uses
                     // G301/G303/G305, and any other layout refreshes none.
@@ -3094,7 +3094,7 @@ namespace cylavio
                 {
                     Application.Current.Dispatcher.Invoke(() =>
                     {
-                        CommonData.loginWin.Close();
+                        CommonData.loginWin.Hide();
                     });
 
                     CommonData.G416ItemsCount = 0;

@@ -101,6 +101,7 @@ namespace Xceed.Wpf.AvalonDock.Layout
     {
         private string title;
         private LayoutAnchorableFloatingWindowControl floatingWindow;
+        private LayoutAnchorablePane previousPane;
 
         public event EventHandler IsSelectedChanged;
         public event EventHandler<CancelEventArgs> Hiding;
@@ -163,7 +164,10 @@ namespace Xceed.Wpf.AvalonDock.Layout
             floatingWindow.Activate();
         }
 
-        /// <summary>Hides the anchorable; with cancelable, a Hiding handler may keep it.</summary>
+        /// <summary>
+        /// Takes the anchorable out of its pane and out of sight; with cancelable, a Hiding handler
+        /// may keep it. The pane is remembered for Show().
+        /// </summary>
         public void Hide(bool cancelable)
         {
             if (cancelable && Hiding != null)
@@ -176,20 +180,26 @@ namespace Xceed.Wpf.AvalonDock.Layout
                 }
             }
             IsHidden = true;
+            LayoutAnchorablePane pane = Parent as LayoutAnchorablePane;
+            if (pane != null)
+            {
+                previousPane = pane;
+                pane.Items.Remove(this);
+            }
             if (floatingWindow != null)
             {
                 floatingWindow.Hide();
             }
-            else
-            {
-                Visibility = Visibility.Collapsed;
-            }
         }
 
-        /// <summary>Shows a hidden anchorable again where it was: floating or as a selected tab.</summary>
+        /// <summary>Shows the anchorable again where it was: floating, or as the selected tab of its pane.</summary>
         public void Show()
         {
             IsHidden = false;
+            if (Parent == null && previousPane != null)
+            {
+                previousPane.Items.Add(this);
+            }
             if (floatingWindow != null)
             {
                 floatingWindow.Show();
@@ -197,7 +207,6 @@ namespace Xceed.Wpf.AvalonDock.Layout
             }
             else
             {
-                Visibility = Visibility.Visible;
                 IsSelected = true;
             }
         }

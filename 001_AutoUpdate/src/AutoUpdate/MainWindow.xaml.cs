@@ -297,9 +297,9 @@ namespace AutoUpdate
                     string fileName = Path.GetFileName(theEntry.Name);
                     if (dirPath != " ")
                     {
-                        if (!Directory.Exists(fileDir + "\\" + dirPath))
+                        rootDir = fileDir + "\\" + dirPath;
+                        if (!Directory.Exists(rootDir))
                         {
-                            rootDir = fileDir + "\\" + dirPath;
                             Directory.CreateDirectory(rootDir);
 
                         }
