@@ -356,31 +356,28 @@ namespace cylavio
 
         public void UpdatePositionInfo()
         {
-            lock (G4056Lock)
-            {
-                if (G405Data.PRODID == prodId)
-                {
-                    Application.Current.Dispatcher.Invoke((Action)(() =>
-                    {
-                        positionValue.Content = G405Data.PRODID;
-                        longPositionValue.Content = G405Data.LONGAMT;
-                        shortPositionValue.Content = G405Data.SHORTAMT;
-                    }));
-                }
-            }
+            showPosition(G405Data.PRODID, G405Data.LONGAMT, G405Data.SHORTAMT);
         }
 
         public void UpdateStorageInfo()
         {
+            showPosition(G406Data.PRODID, G406Data.CURRSTOR, G406Data.USESTOR);
+        }
+
+        /// <summary>
+        /// 只显示当前所选合约的持仓或库存，迟到的其他合约回报丢弃
+        /// </summary>
+        private void showPosition(string replyProdId, string first, string second)
+        {
             lock (G4056Lock)
             {
-                if (G406Data.PRODID == prodId)
+                if (replyProdId == prodId)
                 {
                     Application.Current.Dispatcher.Invoke((Action)(() =>
                     {
-                        positionValue.Content = G406Data.PRODID;
-                        longPositionValue.Content = G406Data.CURRSTOR;
-                        shortPositionValue.Content = G406Data.USESTOR;
+                        positionValue.Content = replyProdId;
+                        longPositionValue.Content = first;
+                        shortPositionValue.Content = second;
                     }));
                 }
             }
