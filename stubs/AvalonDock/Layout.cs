@@ -50,23 +50,28 @@ namespace Xceed.Wpf.AvalonDock.Layout
             }
         }
 
+        /// <summary>
+        /// Gives each child a row (Vertical) or column (Horizontal) sized by its DockHeight or
+        /// DockWidth; the definitions are only touched when they differ, so measuring settles.
+        /// </summary>
         protected override Size MeasureOverride(Size constraint)
         {
-            RowDefinitions.Clear();
-            ColumnDefinitions.Clear();
+            bool vertical = Orientation == Orientation.Vertical;
             for (int i = 0; i < Children.Count; i++)
             {
                 LayoutGroup group = Children[i] as LayoutGroup;
-                GridLength star = new GridLength(1, GridUnitType.Star);
-                if (Orientation == Orientation.Vertical)
+                GridLength size = group == null ? new GridLength(1, GridUnitType.Star) : (vertical ? group.DockHeight : group.DockWidth);
+                if (vertical)
                 {
-                    RowDefinitions.Add(new RowDefinition { Height = group == null ? star : group.DockHeight });
-                    SetRow(Children[i], i);
+                    if (RowDefinitions.Count <= i) RowDefinitions.Add(new RowDefinition());
+                    if (RowDefinitions[i].Height != size) RowDefinitions[i].Height = size;
+                    if (GetRow(Children[i]) != i) SetRow(Children[i], i);
                 }
                 else
                 {
-                    ColumnDefinitions.Add(new ColumnDefinition { Width = group == null ? star : group.DockWidth });
-                    SetColumn(Children[i], i);
+                    if (ColumnDefinitions.Count <= i) ColumnDefinitions.Add(new ColumnDefinition());
+                    if (ColumnDefinitions[i].Width != size) ColumnDefinitions[i].Width = size;
+                    if (GetColumn(Children[i]) != i) SetColumn(Children[i], i);
                 }
             }
             return base.MeasureOverride(constraint);
