@@ -22,45 +22,46 @@ namespace Microsoft.Research.DynamicDataDisplay
             ClipToBounds = true;
         }
 
+        // Fitted once an arrange, so that drawing maps each point without walking every item again.
+        private Rect dataBounds = new Rect(0, 0, 1, 1);
+
         /// <summary>The union of the children's data bounds, or the unit square when there is none.</summary>
-        public Rect DataBounds
+        private Rect FitBounds()
         {
-            get
+            Rect bounds = Rect.Empty;
+            foreach (UIElement child in Children)
             {
-                Rect bounds = Rect.Empty;
-                foreach (UIElement child in Children)
+                PlotItem item = child as PlotItem;
+                if (item != null)
                 {
-                    PlotItem item = child as PlotItem;
-                    if (item != null)
-                    {
-                        bounds.Union(item.DataBounds);
-                    }
+                    bounds.Union(item.DataBounds);
                 }
-                if (bounds.IsEmpty)
-                {
-                    return new Rect(0, 0, 1, 1);
-                }
-                if (bounds.Width == 0) bounds.Inflate(0.5, 0);
-                if (bounds.Height == 0) bounds.Inflate(0, 0.5);
-                return bounds;
             }
+            if (bounds.IsEmpty)
+            {
+                return new Rect(0, 0, 1, 1);
+            }
+            if (bounds.Width == 0) bounds.Inflate(0.5, 0);
+            if (bounds.Height == 0) bounds.Inflate(0, 0.5);
+            return bounds;
         }
 
         /// <summary>Maps a data point to a point on the plotter (y grows upwards).</summary>
         public Point DataToScreen(Point p)
         {
-            Rect b = DataBounds;
+            Rect b = dataBounds;
             return new Point((p.X - b.Left) / b.Width * ActualWidth, (b.Bottom - p.Y) / b.Height * ActualHeight);
         }
 
         public Point ScreenToData(Point p)
         {
-            Rect b = DataBounds;
+            Rect b = dataBounds;
             return new Point(b.Left + p.X / ActualWidth * b.Width, b.Bottom - p.Y / ActualHeight * b.Height);
         }
 
         protected override Size ArrangeOverride(Size arrangeSize)
         {
+            dataBounds = FitBounds();
             foreach (UIElement child in Children)
             {
                 child.Arrange(new Rect(arrangeSize));
