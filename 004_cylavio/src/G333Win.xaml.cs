@@ -36,6 +36,14 @@ namespace cylavio
         }
 
         /// <summary>
+        /// 会员（branchType 01）尚未选择客户
+        /// </summary>
+        private static bool clientMissing
+        {
+            get { return CommonData.branchType == "01" && CommonData.tradeUserCode == ""; }
+        }
+
+        /// <summary>
         /// 合约列表按显示值（排序号-合约代码）排序
         /// </summary>
         public void sortTable(DataTable table)
@@ -102,7 +110,7 @@ namespace cylavio
             {
                 try
                 {
-                    if (CommonData.branchType == "01" && CommonData.tradeUserCode == "")
+                    if (clientMissing)
                     {
                         return;
                     }
@@ -190,7 +198,7 @@ namespace cylavio
 
         private void queryPosition()
         {
-            if (prodId == "" || (CommonData.branchType == "01" && CommonData.tradeUserCode == ""))
+            if (prodId == "" || clientMissing)
             {
                 return;
             }
@@ -239,7 +247,7 @@ namespace cylavio
                     MessageBox.Show("请选择买卖方向", "提示");
                     return;
                 }
-                if (CommonData.branchType == "01" && CommonData.tradeUserCode == "")
+                if (clientMissing)
                 {
                     MessageBox.Show("请选择客户", "提示");
                     return;
@@ -327,7 +335,7 @@ namespace cylavio
                 else
                 {
                     MessageBox.Show("下单数据发送成功", "提示");
-                    if (!(CommonData.branchType == "01" && CommonData.tradeUserCode == ""))
+                    if (!clientMissing)
                     {
                         queryFunds();
                         queryPosition();
