@@ -87,8 +87,6 @@ namespace cylavio
                     prodId = "prodId=" + prodId1 + ",";
                 }
 
-                // SelectedValue is null when nothing is selected; ToString then throws and the
-                // query stops with only a log entry.
                 string orderStatus1 = order_Status.SelectedValue.ToString();
                 if (orderStatus1 != "-1")
                 {

@@ -66,8 +66,6 @@ namespace cylavio
                 string tradeUser = "";
                 string currPage = "";
 
-                // SelectedValue is null when nothing is selected, which throws here and ends the
-                // query with only a log entry.
                 string prodId1 = prod_Id.SelectedValue.ToString();
                 // "请选择" is the placeholder entry; choosing it leaves the product filter out of the
                 // request.

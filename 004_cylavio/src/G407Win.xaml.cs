@@ -53,8 +53,6 @@ namespace cylavio
                 string dateStr = "";
                 string buySellStr = "";
 
-                // SelectedValue is null until a product is chosen, so ToString throws here; the
-                // catch below logs it and nothing is sent.
                 string prodID = prod_Id.SelectedValue.ToString();
                 if (prodID != "请选择")
                 {

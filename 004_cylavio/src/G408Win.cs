@@ -53,8 +53,6 @@ namespace cylavio
                 string endDate = "";
                 string CurrPage = "";
 
-                // Throws if nothing is selected, since SelectedValue is then null; the catch below
-                // only logs it and no query is sent.
                 string strIP = prod_Id.SelectedValue.ToString();
                 if (strIP != "请选择")
                 {

@@ -61,8 +61,7 @@ namespace cylavio
                     }
                 }
                 string textState = "";
-                // Throws if no state is selected (SelectedValue is null); the catch below then
-                // logs it and no query is sent. "-1" means no state filter.
+                // "-1" means no state filter.
                 string stateValue = this.stateId_.SelectedValue.ToString();
                 if (stateValue != "-1")
                 {

@@ -45,7 +45,6 @@ namespace cylavio
                 // with no mapping to 1 or 2.
                 string textOrigApp = this.origApp_.Text == "" ? "" : "origApp=" + this.origApp_.Text + ",";
                 string textState = "";
-                // A null SelectedValue throws here, and the catch logs it without sending a query.
                 // "-1" means no state filter.
                 string stateValue = this.stateId_.SelectedValue.ToString();
                 if (stateValue != "-1")

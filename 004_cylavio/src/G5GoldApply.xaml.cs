@@ -55,8 +55,7 @@ namespace cylavio
                 // omitted entirely rather than sent blank.
                 String origApp = origApp_.Text == "" ? "" : "origApp=" + origApp_.Text + ",";
                 String stateId = "";
-                // "-1" in the state list means no state filter; a null SelectedValue throws here
-                // and the query is only logged, not sent.
+                // "-1" in the state list means no state filter.
                 if (stateId_.SelectedValue.ToString() != "-1")
                 {
                     stateId = "stateId=" + stateId_.SelectedValue.ToString() + ",";

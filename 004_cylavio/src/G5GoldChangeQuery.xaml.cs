@@ -46,8 +46,7 @@ namespace cylavio
             {
                 String origApp = origApp_.Text == "" ? "" : "origApp=" + origApp_.Text + ",";
                 String stateId = "";
-                // "-1" means no state filter; a null selection throws and the query is only
-                // logged, not sent.
+                // "-1" means no state filter.
                 if (stateId_.SelectedValue.ToString() != "-1")
                 {
                     stateId = "stateId=" + stateId_.SelectedValue.ToString() + ",";

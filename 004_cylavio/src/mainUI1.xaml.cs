@@ -350,11 +350,11 @@ namespace cylavio
           MenuItem ladderItem = e.OriginalSource as MenuItem;
           ApplySkinFromMenuItem(ladderItem);
           ladderItem.IsChecked = true ;
-          if (transName.Equals("skin1"))
+          if (transName.Contains("skin1"))
           {
             this.dockingManager.Theme = new Xceed.Wpf.AvalonDock.Themes.MetroTheme();
           }
-          else if (transName.Equals("skin2"))
+          else if (transName.Contains("skin2"))
           {
             this.dockingManager.Theme = new Xceed.Wpf.AvalonDock.Themes.VS2010Theme();
           }
