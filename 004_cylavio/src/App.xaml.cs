@@ -74,17 +74,24 @@ namespace cylavio
         /// </summary>
         private static void readContractOrder()
         {
-            if (!File.Exists("cfg/contractOrder.ini"))
+            try
             {
-                return;
-            }
-            foreach (string line in File.ReadAllLines("cfg/contractOrder.ini"))
-            {
-                int index = line.IndexOf("-");
-                if (index > 0)
+                if (!File.Exists("cfg/contractOrder.ini"))
                 {
-                    CommonData.G333ContractOrder[line.Substring(index + 1)] = line.Substring(0, index);
+                    return;
                 }
+                foreach (string line in File.ReadAllLines("cfg/contractOrder.ini"))
+                {
+                    int index = line.IndexOf("-");
+                    if (index > 0)
+                    {
+                        CommonData.G333ContractOrder[line.Substring(index + 1)] = line.Substring(0, index);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                CommonData.logInstance.Debug("Message:" + ex.Message + "\nSource:" + ex.Source + "\nStackTrace:" + ex.StackTrace);
             }
         }
     }

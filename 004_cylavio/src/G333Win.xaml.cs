@@ -62,6 +62,21 @@ namespace cylavio
                 }
                 prodId = conCode.SelectedValue.ToString();
                 trade_Num.Text = "1";
+                // 限价类指令填入所选合约的最新价，市价类（3、4、5）保持“-”
+                string tag = orderTag();
+                if (tag != "3" && tag != "4" && tag != "5")
+                {
+                    string price = "";
+                    foreach (DataRow dr in CommonData.BG01Data.Select())
+                    {
+                        if (dr["PROD_ID"].ToString() == prodId)
+                        {
+                            price = dr["NEW_PRICE"].ToString();
+                            break;
+                        }
+                    }
+                    trade_Price.Text = price;
+                }
                 marketId = "";
                 entrType = "";
                 if (CommonData.Contract_Map_Market.ContainsKey(prodId))
@@ -313,9 +328,17 @@ namespace cylavio
         #region 刷新
         public void RefreshBG(string errorInfoCode, string detailErrorInfo)
         {
-            if (errorInfoCode != "00000000" && errorInfoCode != "")
+            try
             {
-                MessageBox.Show(detailErrorInfo, "提示");
+                if (errorInfoCode != "00000000" && errorInfoCode != "")
+                {
+                    MessageBox.Show(detailErrorInfo, "提示");
+                }
+            }
+            catch (Exception e1)
+            {
+                string str = "Message:" + e1.Message + "\nSource:" + e1.Source + "\nStackTrace:" + e1.StackTrace;
+                CommonData.logInstance.Debug(str);
             }
         }
 
@@ -353,23 +376,47 @@ namespace cylavio
         #region Update
         public void UpdateFunInfo()
         {
-            Application.Current.Dispatcher.Invoke((Action)(() =>
+            try
             {
-                custname_.Content = G404Data.custname;
-                balAval_.Content = G404Data.balAval;
-                balDraw_.Content = G404Data.balDraw;
-                formFroz_.Content = G404Data.formFroz;
-            }));
+                Application.Current.Dispatcher.Invoke((Action)(() =>
+                {
+                    custname_.Content = G404Data.custname;
+                    balAval_.Content = G404Data.balAval;
+                    balDraw_.Content = G404Data.balDraw;
+                    formFroz_.Content = G404Data.formFroz;
+                }));
+            }
+            catch (Exception e1)
+            {
+                string str = "Message:" + e1.Message + "\nSource:" + e1.Source + "\nStackTrace:" + e1.StackTrace;
+                CommonData.logInstance.Debug(str);
+            }
         }
 
         public void UpdatePositionInfo()
         {
-            showPosition(G405Data.PRODID, G405Data.LONGAMT, G405Data.SHORTAMT);
+            try
+            {
+                showPosition(G405Data.PRODID, G405Data.LONGAMT, G405Data.SHORTAMT);
+            }
+            catch (Exception e1)
+            {
+                string str = "Message:" + e1.Message + "\nSource:" + e1.Source + "\nStackTrace:" + e1.StackTrace;
+                CommonData.logInstance.Debug(str);
+            }
         }
 
         public void UpdateStorageInfo()
         {
-            showPosition(G406Data.PRODID, G406Data.CURRSTOR, G406Data.USESTOR);
+            try
+            {
+                showPosition(G406Data.PRODID, G406Data.CURRSTOR, G406Data.USESTOR);
+            }
+            catch (Exception e1)
+            {
+                string str = "Message:" + e1.Message + "\nSource:" + e1.Source + "\nStackTrace:" + e1.StackTrace;
+                CommonData.logInstance.Debug(str);
+            }
         }
 
         /// <summary>
@@ -393,10 +440,18 @@ namespace cylavio
 
         public void UpdateEntrNum()
         {
-            Application.Current.Dispatcher.Invoke((Action)(() =>
+            try
             {
-                entrNum_.Content = G420Data.entrNum;
-            }));
+                Application.Current.Dispatcher.Invoke((Action)(() =>
+                {
+                    entrNum_.Content = G420Data.entrNum;
+                }));
+            }
+            catch (Exception e1)
+            {
+                string str = "Message:" + e1.Message + "\nSource:" + e1.Source + "\nStackTrace:" + e1.StackTrace;
+                CommonData.logInstance.Debug(str);
+            }
         }
         #endregion
     }

@@ -92,7 +92,14 @@ namespace cylavio
         protected override void OnClosing(CancelEventArgs e)
         {
             e.Cancel = true;
-            CommonData.C002WinObj.ShowDialog();
+            try
+            {
+                CommonData.C002WinObj.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                CommonData.logInstance.Debug("Message:" + ex.Message + "\nSource:" + ex.Source + "\nStackTrace:" + ex.StackTrace);
+            }
         }
 
         /// <summary>
