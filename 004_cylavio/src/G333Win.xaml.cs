@@ -62,9 +62,8 @@ namespace cylavio
                 }
                 prodId = conCode.SelectedValue.ToString();
                 trade_Num.Text = "1";
-                // 限价类指令填入所选合约的最新价，市价类（3、4、5）保持“-”
-                string tag = orderTag();
-                if (tag != "3" && tag != "4" && tag != "5")
+                // 限价类指令填入所选合约的最新价，市价类保持“-”
+                if (!marketOrder)
                 {
                     string price = "";
                     foreach (DataRow dr in CommonData.BG01Data.Select())
@@ -151,11 +150,21 @@ namespace cylavio
             {
                 return;
             }
-            // 市价类指令没有价格
-            string tag = orderTag();
-            bool market = tag == "3" || tag == "4" || tag == "5";
+            bool market = marketOrder;
             trade_Price.IsEnabled = !market;
             trade_Price.Text = market ? "-" : "0.00";
+        }
+
+        /// <summary>
+        /// 市价类指令（3、4、5）没有价格
+        /// </summary>
+        private bool marketOrder
+        {
+            get
+            {
+                string tag = orderTag();
+                return tag == "3" || tag == "4" || tag == "5";
+            }
         }
 
         private string orderTag()
