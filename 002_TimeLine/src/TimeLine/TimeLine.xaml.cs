@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -450,9 +451,10 @@ namespace TimeLine
                     newDt.Columns.Add("volume");
                     newDt.Columns.Add("average");
 
-                    // The axis starts at 20:00 on that date, and the same date is used for the
-                    // later morning and afternoon minutes.
+                    // The axis starts at 20:00 of the previous evening when the last row is
+                    // before 20:00, and that date is used for the later morning and afternoon minutes.
                     DateTime yesDate = DateTime.Parse(curTimeOfDate + " 20:00:00");
+                    if (DateTime.Parse(lastTime) < yesDate) yesDate = yesDate.AddDays(-1);
                     for (int i = 0; i < this._xStepValue; i++)//目前构造720个时间点的数据
                     {
                         string dateBegin = yesDate.ToString("yyyy-MM-dd HH:mm:ss");
@@ -537,8 +539,8 @@ namespace TimeLine
                         }
                         // The comma lists keep one entry per minute, including zeros past the
                         // current time; the drawing code relies on these zeros as a stop marker.
-                        priceList += priceTemp.ToString() + ",";
-                        averagePriceList += averageTemp.ToString() + ",";
+                        priceList += priceTemp.ToString(CultureInfo.InvariantCulture) + ",";
+                        averagePriceList += averageTemp.ToString(CultureInfo.InvariantCulture) + ",";
                         volumeList += volTemp + ",";
 
                         if (volTemp > maxVolume)
@@ -571,8 +573,8 @@ namespace TimeLine
                         }
                         for (int i = 0; i < _xStepValue; i++)
                         {
-                            priceList += priceArr[i] + ",";
-                            averagePriceList += avgArr[i] + ",";
+                            priceList += priceArr[i].ToString(CultureInfo.InvariantCulture) + ",";
+                            averagePriceList += avgArr[i].ToString(CultureInfo.InvariantCulture) + ",";
                             volumeList += "0,";
                         }
                     }
@@ -723,7 +725,7 @@ namespace TimeLine
 
             for (int i = 0; i < prices.Length; i++)
             {
-                finPrice[i] = getPositionFromPrice(Convert.ToDouble(prices[i]));
+                finPrice[i] = getPositionFromPrice(Convert.ToDouble(prices[i], CultureInfo.InvariantCulture));
             }
 
             Polyline polLine = new Polyline();
@@ -765,7 +767,7 @@ namespace TimeLine
                     isBegin = false;
                     double x = PaddingLeft + i * (_maxLineX / _xStepValue);
                     double y = PaddingTop + finPrice[i];
-                    lastPrcVal = Convert.ToDouble(prices[i]);
+                    lastPrcVal = Convert.ToDouble(prices[i], CultureInfo.InvariantCulture);
                     polLine.Points.Add(new Point(x, y));
                 }
             }
