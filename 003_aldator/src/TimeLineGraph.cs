@@ -543,10 +543,11 @@ namespace aldator
 
                         if (MaxVolume > 10)//大于10处理
                         {
-                            // Above 10, the labels step down by a tenth of the maximum. For
-                            // example, a maximum of 500 gives 500, 450, 400 and so on. A label
-                            // that rounds to "0" after the first row is skipped.
-                            double tempMindex = MaxVolume / 10d;
+                            // Above 10, the labels step down by an eighth of the maximum, one per
+                            // row of the volume area. For example, a maximum of 800 gives 800,
+                            // 700, 600 and so on. A label that rounds to "0" after the first row
+                            // is skipped.
+                            double tempMindex = MaxVolume / 8d;
 
                             count++;
                             string nodeValued = Math.Round((MaxVolume - (withvval * tempMindex)), 0).ToString("#0");
@@ -1104,17 +1105,17 @@ namespace aldator
             string TimeFormat = Date + " 20:00:00";//以开始时间为准
 
             string curTime = "";
-            // The hovered slot is mapped back to a clock time. Slots 0 to 420 count minutes from
-            // 20:00 on the trade date, so 420 is 03:00. Slots 421 to 600 count from 09:00 on the
-            // next day, and anything higher counts from 14:00 on the next day. For example, slot
-            // 450 maps to 09:30 on the following day.
-            if (xPosition <= 420)//20:00~02:00
+            // The hovered slot is mapped back to a clock time, as ReadData fills the slots. Slots 0
+            // to 419 count minutes from 20:00 on the trade date, so 419 is 02:59. Slots 420 to 570
+            // count from 09:00 on the next day, and anything higher counts from 13:30 on the next
+            // day, slot 571 being 13:30. For example, slot 450 maps to 09:30 on the following day.
+            if (xPosition < 420)//20:00~02:00
             {
                 DateTime dt = DateTime.Parse(TimeFormat);
                 dt = dt.AddMinutes(xPosition);
                 curTime = dt.ToString("yyyy-MM-dd HH:mm:ss");
             }
-            else if (xPosition <= 600)//09:00~11:30
+            else if (xPosition <= 570)//09:00~11:30
             {
                 TimeFormat = Date + " 09:00:00";
                 DateTime dt = DateTime.Parse(TimeFormat);
@@ -1124,10 +1125,10 @@ namespace aldator
             }
             else//13:30~16:00
             {
-                TimeFormat = Date + " 14:00:00";
+                TimeFormat = Date + " 13:30:00";
                 DateTime dt = DateTime.Parse(TimeFormat);
                 DateTime curt = dt.AddDays(1);
-                curt = curt.AddMinutes(xPosition - 600);
+                curt = curt.AddMinutes(xPosition - 571);
                 curTime = curt.ToString("yyyy-MM-dd HH:mm:ss");
             }
 
