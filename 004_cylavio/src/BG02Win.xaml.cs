@@ -542,15 +542,15 @@ namespace cylavio {
     }
 
     /// <summary>
-    /// x39 is ignored. "BG02" refreshes cotp_ndslst and "BG05" refreshes cotp_dlslst, though both
-    /// grids use the BG02 view; any other type is a no-op.
+    /// x39 is ignored. "BG02" refreshes cotp_ndslst and "BG05" refreshes cotp_dsllst, the grid on
+    /// the BG05 view; any other type is a no-op.
     /// </summary>
     public void Refresh(string x39, string type) {
       try {
         if (type == "BG02") {
           this.cotp_ndslst.Items.Refresh();
         } else if (type == "BG05") {
-          this.cotp_dlslst.Items.Refresh();
+          this.cotp_dsllst.Items.Refresh();
         }
       } catch (Exception ee) {
         string errStr = "Message:" + ee.Message + "\nSource:" + ee.Source + "\nStackTrace:" + ee.StackTrace;
