@@ -742,7 +742,7 @@ namespace cylavio
             {
                 TextBox tb = sender as TextBox;
                 if (tb.Text.Trim() == "客户代码") tb.Text = "";
-                seep_seelst.Focus();
+                tb.Focus();
             }
             catch (Exception ex)
             {
