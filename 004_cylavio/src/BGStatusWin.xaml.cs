@@ -101,7 +101,7 @@ namespace cylavio
                         {
                             if (CommonData.BG03Data.Rows[i] != null)
                             {
-                                string disstr = (string)CommonData.BG03Data.Rows[i]["bulletinTitle"];
+                                string disstr = Convert.ToString(CommonData.BG03Data.Rows[i]["bulletinTitle"]);
                                 this.Dispatcher.Invoke(new Action(() =>
                                 {
                                     tbap_lstjgc.Text = disstr;
