@@ -90,6 +90,11 @@ namespace cylavio
         {
             try
             {
+                if (!System.Windows.Application.Current.Dispatcher.CheckAccess())
+                {
+                    System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => updateBGtjDataTable(datatable, message, type)));
+                    return;
+                }
                 DataRow rowtem = null;
                 DataRow[] rowtems;
                 int rowtemsnum = 0;
@@ -650,7 +655,7 @@ namespace cylavio
                     string marketID = DataParse.getField(NameDefine.marketID, message);
                     string buyOrSell = DataParse.getField(NameDefine.buyOrSell, message);
                     string offsetFlag = DataParse.getField(NameDefine.offsetFlag, message);
-                    // index stays 0 for marketID "01", an unknown market, or an unmatched side or
+                    // index stays 0 for an unknown market, or an unmatched side or
                     // flag, so such trades are folded into the buy average slot.
                     int index = 0;
                     if (marketID == "00")
@@ -666,7 +671,14 @@ namespace cylavio
                     }
                     else if (marketID == "01")
                     {
-
+                        if (offsetFlag == "0" && buyOrSell == "b")
+                        {
+                            index = 4;
+                        }
+                        else if (offsetFlag == "0" && buyOrSell == "s")
+                        {
+                            index = 6;
+                        }
                     }
                     else if (marketID == "02")
                     {
