@@ -80,6 +80,7 @@ namespace cylavio
             try
             {
                 //添加请选择
+                CommonData.G102Data_A.Clear();
                 System.Data.DataRow dr = CommonData.G102Data_A.NewRow();
                 dr["WARENAME"] = "请选择";
                 dr["WAREHOUSEID"] = "-1";
