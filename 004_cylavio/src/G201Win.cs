@@ -71,10 +71,10 @@ namespace cylavio
 
                 string tAmount = transAmt.Text;
                 Double a = Double.Parse(tAmount);
-                // Changes the amount to cents, e.g. "12.345" gives 1234.5. Rounding to two places
-                // keeps fractions of a cent, and floating point error is cleaned up, so 0.29*100
+                // Changes the amount to cents, e.g. "12.345" gives 1235. Rounding to a whole number
+                // drops fractions of a cent, and floating point error is cleaned up, so 0.29*100
                 // gives 29.
-                a = Math.Round(a * 100, 2);
+                a = Math.Round(a * 100, 0, MidpointRounding.AwayFromZero);
                 tAmount = a.ToString();
                 contentString += "transAmt=" + tAmount + ",";
 
