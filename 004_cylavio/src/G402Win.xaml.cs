@@ -261,14 +261,18 @@ namespace cylavio
         }
 
         /// <summary>
-        /// Records the row the grid has selected, which is not always the check box's own row when
-        /// a box is clicked on a row that is not selected; the same row can also be added twice.
+        /// Records the check box's own row, once.
         /// </summary>
         private void chk_Checked_1(object sender, RoutedEventArgs e)
         {
             try
             {
-                selectedItems.Add(this.resultList.SelectedItem as DataRowView);
+                FrameworkElement fe = sender as FrameworkElement;
+                DataRowView row = fe == null ? null : fe.DataContext as DataRowView;
+                if (row != null && !selectedItems.Contains(row))
+                {
+                    selectedItems.Add(row);
+                }
                 
             }
             catch (System.Exception ex)
@@ -285,7 +289,8 @@ namespace cylavio
             try
             {
                 // Removes only the first match, and does nothing if the row is not in the list.
-                selectedItems.Remove(this.resultList.SelectedItem as DataRowView);
+                FrameworkElement fe = sender as FrameworkElement;
+                selectedItems.Remove(fe == null ? null : fe.DataContext as DataRowView);
                 
             }
             catch (System.Exception ex)
