@@ -76,6 +76,8 @@ namespace cylavio
                 // The filter string is saved without its header so that page requests reuse the
                 // same filters.
                 preQueText = strConstruct;
+                selTakeAppId = "";
+                drv = null;
                 strConstruct = DataParse.getBusinessHead("G505", strConstruct, true, "");
 
                 CommonData.asyncs.Send(strConstruct);
@@ -121,8 +123,7 @@ namespace cylavio
                 string strtakeAppId="";
 
                 // A row selected in the grid takes priority over the typed request number. The
-                // selection is not cleared after a new search, so an old selected number can still
-                // be used.
+                // selection is cleared when a new search is run.
                 if (selTakeAppId != "")
                 {
                     strtakeAppId = "takeAppId=" + selTakeAppId + ",";
