@@ -10,9 +10,8 @@ namespace cylavio
     public partial class G532Win : UserControl
     {
         /// <summary>
-        /// Set only by row selection and never cleared, so after a new query it can still hold an
-        /// id from a row no longer shown; the empty check in revoke_Click only catches the case
-        /// where nothing was ever selected.
+        /// Set by row selection and cleared when a new query is sent, so the empty check in
+        /// revoke_Click catches the case where no row has been selected since the last query.
         /// </summary>
         private string revokeRentappId = "";//租借申请撤销流水号
 
@@ -96,6 +95,7 @@ namespace cylavio
                 // Kept without the message head so constructReqMsg can replay the same filters for
                 // another page. It must be stored before getBusinessHead wraps it.
                 preQueText = tmp;
+                revokeRentappId = "";
                 tmp = DataParse.getBusinessHead("G532", tmp, true, "");
                 CommonData.asyncs.Send(tmp);
                 // A new query always restarts at page 1, so the pager is reset to match the
