@@ -76,6 +76,8 @@ namespace cylavio
                 // Saved without the message head so constructReqMsg can resend the same filters
                 // with another page number.
                 preQueText = tmp;
+                this.resultList.SelectedItem = null;
+                revokeRentStdAppId = "";
                 tmp = DataParse.getBusinessHead("G533", tmp, true, "");
                 CommonData.asyncs.Send(tmp);
                 Application.Current.Dispatcher.Invoke(new Action(() => { pageDivisionControl.setStatusFirstPage(); }));
@@ -119,11 +121,13 @@ namespace cylavio
                     return;
                 }
                 // Unlike G532Win, there is no confirmation; the G524 cancel is sent as soon as an
-                // id is present. The id stays as it was from the last selection, even after a
-                // requery.
+                // id is present. The id is cleared after sending and on a requery, so a row must
+                // be selected again.
                 String tmp = "rentStdAppId=" + revokeRentStdAppId;
                 tmp = DataParse.getBusinessHead("G524", tmp, true, "");
                 CommonData.asyncs.Send(tmp);
+                this.resultList.SelectedItem = null;
+                revokeRentStdAppId = "";
             }
             catch (Exception ee)
             {
