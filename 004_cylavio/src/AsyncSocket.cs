@@ -2180,13 +2180,13 @@ namespace cylavio
                         if (dicMsg.ContainsKey(f))
                         {
                             // orderStatus is not moved back to an earlier-ranked status even when
-                            // the message carries one; an empty stored status always accepts the
-                            // new one.
+                            // the message carries one, except to "z" or "r" as the caller lets
+                            // through; an empty stored status always accepts the new one.
                             if (f == "orderStatus")
                             {
                                 string statuA = instance[f].ToString();
 
-                                if (instance[f].ToString() != ""
+                                if (instance[f].ToString() != "" && dicMsg[f] != "z" && dicMsg[f] != "r"
                                     && Array.IndexOf(statusAry, instance[f].ToString()) > Array.IndexOf(statusAry, dicMsg[f].ToString()))
                                 {
                                     continue;

@@ -429,8 +429,12 @@ namespace cylavio
                              );
 
                     // Starts the loop that clears the quote flag after 20 seconds without quotes.
-                    datetimeThread = new Thread(new ThreadStart(JusticeDTType));
-                    datetimeThread.Start();
+                    if (datetimeThread == null || !datetimeThread.IsAlive)
+                    {
+                        datetimeThread = new Thread(new ThreadStart(JusticeDTType));
+                        datetimeThread.IsBackground = true;
+                        datetimeThread.Start();
+                    }
 
                     string sendStr = "msgStatus=0";
                     sendStr = DataParse.getBusinessHead("G416", sendStr, true, "");
@@ -4420,7 +4424,7 @@ namespace cylavio
                                 var newStatus = jobj[key].ToString();
                                 // Same precedence rule as in UpdateDataTable. A new status that is
                                 // unknown (index -1) is skipped whenever the stored one is known.
-                                if (oldStatus != "" && Array.IndexOf(statusAry, oldStatus) > Array.IndexOf(statusAry, newStatus))
+                                if (oldStatus != "" && newStatus != "z" && newStatus != "r" && Array.IndexOf(statusAry, oldStatus) > Array.IndexOf(statusAry, newStatus))
                                 {
                                     continue;
                                 }
