@@ -69,7 +69,7 @@ namespace cylavio
             // gaps on the axis.
             myPane.XAxis.Type = AxisType.DateAsOrdinal;
             
-            myPane.XAxis.Scale.Min = new XDate(2006, 1, 1);
+            myPane.XAxis.Scale.MinAuto = true;
 
             myPane.Chart.Fill = new Fill(System.Drawing.Color.White, System.Drawing.Color.LightGoldenrodYellow, 45.0F);
 
