@@ -69,8 +69,8 @@ namespace cylavio
 
         /// <summary>
         /// Builds the instrument toolbar from the config file, then starts a background thread that
-        /// asks the UI thread to redraw the chart every 60 seconds. The thread loops forever and is
-        /// started without IsBackground, so it keeps running after the control is gone.
+        /// asks the UI thread to redraw the chart every 60 seconds. The thread loops forever but is
+        /// a background thread, so it does not keep the process alive after shutdown.
         /// </summary>
         public kmipsh()
         {
@@ -91,7 +91,7 @@ namespace cylavio
                         changeArgCase();
                     }));
                 }
-            }).Start();
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>
