@@ -92,6 +92,7 @@ namespace cylavio
                 currPage = "currPage=1";
                 string resultTextTemp = pledgeApplyId + origApp + opMemberID + opSeatID + opClientID + pledgeState + tradeUserCodeParam + currPage;
                 preQueText = resultTextTemp;
+                this.pledgeApplyId = "";
                 resultTextTemp = DataParse.getBusinessHead("G546", resultTextTemp, true, "");
                 CommonData.asyncs.Send(resultTextTemp);
 

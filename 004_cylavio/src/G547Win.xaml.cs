@@ -66,6 +66,7 @@ namespace cylavio
                 currPage = "currPage=1";
                 string resultTextTemp = pledgeWrittenOffApplyId + pledgeState + tradeUserCodeParam + currPage;
                 preQueText = resultTextTemp;
+                this.pledgeWrittenOffApplyId = "";
                 resultTextTemp = DataParse.getBusinessHead("G547", resultTextTemp, true, "");
                 CommonData.asyncs.Send(resultTextTemp);
 
