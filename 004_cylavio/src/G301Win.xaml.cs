@@ -681,15 +681,15 @@ namespace cylavio
                 {
                     Application.Current.Dispatcher.Invoke((Action)(() =>
                 {
-                    string highLimit = CommonData.highDownLimit[prodId][0];
-                    string downLimit = CommonData.highDownLimit[prodId][1];
+                    string downLimit = CommonData.highDownLimit[prodId][0];
+                    string highLimit = CommonData.highDownLimit[prodId][1];
                     // prvsClr is the midpoint of the two limits. Example: 420.00 and 380.00 give
                     // "400.00". It is not used after this point.
                     string prvsClr = ((Convert.ToDouble(highLimit) + Convert.ToDouble(downLimit)) / 2).ToString("F2");
 
                     //下载表格前，设置涨跌停价格
-                    lowLimit.Text = highLimit;
-                    topLimit.Text = downLimit;
+                    lowLimit.Text = downLimit;
+                    topLimit.Text = highLimit;
                 }));
                 }
                 //波动范围 end
