@@ -90,6 +90,8 @@ namespace cylavio
         {
             try
             {
+                // The table is bound to the DataGrid, so the lookup, the cell writes and Rows.Add
+                // all run on the UI thread; a call from a network thread is handed over to it.
                 if (!System.Windows.Application.Current.Dispatcher.CheckAccess())
                 {
                     System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => updateBGtjDataTable(datatable, message, type)));
@@ -118,15 +120,7 @@ namespace cylavio
                 UpdateDataRowBGtj(type, rowtem, message, newrow);
                 if (rowtemsnum == 0)
                 {
-                 
-                        // Rows.Add raises change notifications on a table bound to the DataGrid,
-                        // so it has to happen on the UI thread; this method may be called from a
-                        // network thread.
-                        System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
-                        {
-                            datatable.Rows.Add(rowtem);
-
-                        }));
+                    datatable.Rows.Add(rowtem);
                 }
             }
             catch (Exception ex)
