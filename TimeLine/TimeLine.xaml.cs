@@ -947,12 +947,9 @@ namespace TimeLine
                 return "";
 
             string today, dt;
-            DateTime test;
-            DateTime temp = default(DateTime);
-            test = temp;
             // Only the HH:mm part of the result is shown, so the date used here does not affect
             // the output.
-            today = getTranDate(test.ToString());
+            today = getTranDate(default(DateTime).ToString());
             dt = today + " 20:00:00";
             DateTime d1 = DateTime.Parse(dt);
             // Inverts caculateTimeStep: index 0 to 419 counts from 20:00 and 420 to 570 from
