@@ -529,6 +529,10 @@ namespace cylavio
             catch (Exception ex)
             {
                 CommonData.logInstance.Debug(ex.Message + ex.Source + ex.StackTrace);
+                // A frame that cannot be read is dropped with the bytes held for it, and
+                // reception goes on.
+                incompleteList.Clear();
+                ReceiveData();
             }
 
         }
