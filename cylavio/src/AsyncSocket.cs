@@ -3206,13 +3206,13 @@ namespace cylavio
 
 
                             uniqueId = DataParse.getUUID();
-                            msgG404 = DataParse.getBusinessHead("G404", msgG404, true, uniqueId);
+                            msgG404 = DataParse.getBusinessHead("G404", "tradeUserCode=" + CommonData.tradeUserCode, true, uniqueId);
                             CommonData.MsgUniqueMap.Add(uniqueId, "G303WinObj");
                             CommonData.asyncs.Send(msgG404);
 
 
                             uniqueId = DataParse.getUUID();
-                            msgG404 = DataParse.getBusinessHead("G404", msgG404, true, uniqueId);
+                            msgG404 = DataParse.getBusinessHead("G404", "tradeUserCode=" + CommonData.tradeUserCode, true, uniqueId);
                             CommonData.MsgUniqueMap.Add(uniqueId, "G305WinObj");
                             CommonData.asyncs.Send(msgG404);
                         }
