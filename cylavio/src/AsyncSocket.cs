@@ -1343,9 +1343,9 @@ namespace cylavio
             else
             {
                 //处理上线前缓存的回报
-                foreach (string msg in CommonData.TJMsgDic.Values)
+                foreach (string str in CommonData.TJMsgDic.Keys)
                 {
-                    this.UpdateTjDatatable(type, msg);
+                    this.UpdateTjDatatable(str.Split('_')[0], CommonData.TJMsgDic[str]);
                 }
 
                 //清理掉联机前的缓存数据
