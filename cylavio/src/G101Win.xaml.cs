@@ -59,7 +59,7 @@ namespace cylavio
         {
             try
             {
-                MessageBox.Show("取消", "登录失败");
+                DataParse.CloseComponent("G101");
             }
             catch (Exception exception)
             {

@@ -61,7 +61,7 @@ namespace cylavio
         {
             try
             {
-                MessageBox.Show("取消", "登录失败");
+                DataParse.CloseComponent("G102");
             }
             catch (Exception ex)
             {
